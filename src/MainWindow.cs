@@ -112,6 +112,7 @@ namespace Futuristic_Seven_Segment_Time_Display
             // The tray icon is the way back to the clock after it fades out, because a fully
             // transparent border still leaves the window open.
             NotifyWidget.Visible = true;
+            Closed += delegate { NotifyWidget.Dispose(); };
             
             NotifyWidget.Click += new EventHandler(NotifyWidget_Click);
         }
@@ -210,9 +211,9 @@ namespace Futuristic_Seven_Segment_Time_Display
         private void Dispatcher_Timer()
         {
             // This constructor starts the timer at once and the callback runs on the window's
-            // dispatcher, so the polylines can be changed directly. The one-second interval is not
-            // aligned to the clock, so a tick can land late within a second.
-            DispatcherTimer Dispatcher = new DispatcherTimer(new TimeSpan(0, 0, 0, 1), DispatcherPriority.Normal, delegate
+            // dispatcher, so the polylines can be changed directly. Each interval runs to the start
+            // of the next second, so every second gets its tick and no rollover is skipped.
+            DispatcherTimer Dispatcher = new DispatcherTimer(TimeSpan.FromMilliseconds(1000 - System.DateTime.Now.Millisecond), DispatcherPriority.Normal, delegate (object sender, EventArgs e)
             {
                 Seconds = System.DateTime.Now.Second.ToString();
                 Secs = Seconds.ToCharArray();
@@ -287,6 +288,7 @@ namespace Futuristic_Seven_Segment_Time_Display
                     PassControls("S_0_P_1", '0');
                 }
 
+                ((DispatcherTimer)sender).Interval = TimeSpan.FromMilliseconds(1000 - System.DateTime.Now.Millisecond);
             }, this.Dispatcher);
         }
 
@@ -512,7 +514,8 @@ namespace Futuristic_Seven_Segment_Time_Display
         
         private void Close_Application(object sender, EventArgs e)
         {
-            // The process ends immediately, so the tray icon is not removed or disposed first.
+            // The process ends immediately, so the tray icon is removed first.
+            NotifyWidget.Dispose();
             Environment.Exit(0);
         }
 
@@ -551,9 +554,10 @@ namespace Futuristic_Seven_Segment_Time_Display
         /// <param name="e"></param>
         private void Window_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            // A new synthesizer is created for each double-click. SpeakAsync returns at once, so
-            // the window stays responsive while it speaks.
+            // A new synthesizer is created for each double-click and disposed once it has spoken.
+            // SpeakAsync returns at once, so the window stays responsive while it speaks.
             SpeechSynthesizer speaker = new SpeechSynthesizer();
+            speaker.SpeakCompleted += delegate { speaker.Dispose(); };
 
             // The spoken time uses the 24-hour value and an unpadded minute, unlike the 12-hour
             // digits on screen.
