@@ -542,8 +542,8 @@ namespace Futuristic_Seven_Segment_Time_Display
             // running fade does nothing.
             if (MainBorder.Opacity == 1)
             {
-                DoubleAnimation FadeInAnimation = new DoubleAnimation(0, new Duration(TimeSpan.FromMilliseconds(450)));
-                MainBorder.BeginAnimation(OpacityProperty, FadeInAnimation);
+                DoubleAnimation FadeOutAnimation = new DoubleAnimation(0, new Duration(TimeSpan.FromMilliseconds(450)));
+                MainBorder.BeginAnimation(OpacityProperty, FadeOutAnimation);
             }
         }
 
