@@ -212,7 +212,8 @@ namespace Futuristic_Seven_Segment_Time_Display
         {
             // This constructor starts the timer at once and the callback runs on the window's
             // dispatcher, so the polylines can be changed directly. Each interval runs to the start
-            // of the next second, so every second gets its tick and no rollover is skipped.
+            // of the next second, so lateness does not pile up into a skipped second. A stall of
+            // over a second, or sleep, still loses ticks.
             new DispatcherTimer(TimeSpan.FromMilliseconds(1000 - System.DateTime.Now.Millisecond), DispatcherPriority.Normal, delegate (object sender, EventArgs e)
             {
                 Seconds = System.DateTime.Now.Second.ToString();
